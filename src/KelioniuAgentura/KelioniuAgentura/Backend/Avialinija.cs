@@ -1,0 +1,8 @@
+namespace KelioniuAgentura.Backend
+{
+    public class Avialinija
+    {
+        public int AvialinijosId { get; set; }
+        public string Pavadinimas { get; set; }
+    }
+}
