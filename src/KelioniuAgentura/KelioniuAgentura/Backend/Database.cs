@@ -387,8 +387,8 @@ namespace KelioniuAgentura.Backend
             using (var connection = new SQLiteConnection("Data Source=kelioniu_agentura.db"))
             {
                 connection.Open();
-                string orderByIdStmt = string.Format("SELECT * FROM Vadybininkas WHERE vadybininko_id = {0}", id);
-                var command = new SQLiteCommand(orderByIdStmt, connection);
+                string stm = string.Format("SELECT * FROM Vadybininkas WHERE vadybininko_id = {0}", id);
+                var command = new SQLiteCommand(stm, connection);
                 SQLiteDataReader reader = command.ExecuteReader();
                 Vadybininkas loginVad = new Vadybininkas();
 
@@ -409,13 +409,13 @@ namespace KelioniuAgentura.Backend
             }
         }
 
-        public static List<Vadybininkas> GetVadybininkas(bool byName, string email)
+        public static List<Vadybininkas> GetVadybininkas(bool byMail, string email)
         {
             using (var connection = new SQLiteConnection("Data Source=kelioniu_agentura.db"))
             {
                 connection.Open();
                 string stm = "";
-                if (!byName)
+                if (!byMail)
                 {
                     stm = "SELECT * FROM Vadybininkas";
                 }
@@ -424,23 +424,23 @@ namespace KelioniuAgentura.Backend
                     stm = "SELECT * FROM Vadybininkas WHERE email = @email";
                 }
                 var command = new SQLiteCommand(stm, connection);
-                if (byName)
+                if (byMail)
                     command.Parameters.AddWithValue("@email", email ?? "");
                 SQLiteDataReader reader = command.ExecuteReader();
                 List<Vadybininkas> vadybininkai = new List<Vadybininkas>();
 
                 while (reader.Read())
                 {
-                    Vadybininkas varValue = new Vadybininkas();
-                    varValue.VadybininkoId = reader.GetInt32(reader.GetOrdinal("vadybininko_id"));
-                    varValue.Vardas = reader.GetString(reader.GetOrdinal("vardas"));
-                    varValue.Pavarde = reader.GetString(reader.GetOrdinal("pavarde"));
-                    varValue.Adresas = reader.GetString(reader.GetOrdinal("adresas"));
-                    varValue.Telefonas = reader.GetString(reader.GetOrdinal("telefonas"));
-                    varValue.Email = reader.GetString(reader.GetOrdinal("email"));
-                    varValue.Slaptazodis = reader.GetString(reader.GetOrdinal("slaptazodis"));
+                    Vadybininkas vad = new Vadybininkas();
+                    vad.VadybininkoId = reader.GetInt32(reader.GetOrdinal("vadybininko_id"));
+                    vad.Vardas = reader.GetString(reader.GetOrdinal("vardas"));
+                    vad.Pavarde = reader.GetString(reader.GetOrdinal("pavarde"));
+                    vad.Adresas = reader.GetString(reader.GetOrdinal("adresas"));
+                    vad.Telefonas = reader.GetString(reader.GetOrdinal("telefonas"));
+                    vad.Email = reader.GetString(reader.GetOrdinal("email"));
+                    vad.Slaptazodis = reader.GetString(reader.GetOrdinal("slaptazodis"));
 
-                    vadybininkai.Add(varValue);
+                    vadybininkai.Add(vad);
                 }
 
                 reader.Close();
@@ -455,21 +455,21 @@ namespace KelioniuAgentura.Backend
             using (var connection = new SQLiteConnection("Data Source=kelioniu_agentura.db"))
             {
                 connection.Open();
-                string storedProc = "";
+                string stm = "";
                 if (beVadybininko)
                 {
-                    storedProc = "SELECT * FROM Klientas WHERE vadybininko_id IS NULL";
+                    stm = "SELECT * FROM Klientas WHERE vadybininko_id IS NULL";
                 }
                 else if (byMail)
                 {
-                    storedProc = "SELECT * FROM Klientas WHERE email = @email";
+                    stm = "SELECT * FROM Klientas WHERE email = @email";
                 }
                 else
                 {
-                    storedProc  = "SELECT * FROM Klientas";
+                    stm  = "SELECT * FROM Klientas";
                 }
                     
-                var command = new SQLiteCommand(storedProc, connection);
+                var command = new SQLiteCommand(stm, connection);
                 if (!beVadybininko && byMail)
                     command.Parameters.AddWithValue("@email", email ?? "");
                 SQLiteDataReader reader = command.ExecuteReader();
@@ -644,7 +644,7 @@ namespace KelioniuAgentura.Backend
                 connection.Open();
                 var command = new SQLiteCommand("SELECT * FROM Kelione", connection);
                 SQLiteDataReader reader = command.ExecuteReader();
-                List<Kelione> kelione = new List<Kelione>();
+                List<Kelione> keliones = new List<Kelione>();
 
                 while (reader.Read())
                 {
@@ -656,12 +656,12 @@ namespace KelioniuAgentura.Backend
                     val.PradziosData = DateTime.Parse(reader.GetString(reader.GetOrdinal("pradzios_data")));
                     val.PabaigosData = DateTime.Parse(reader.GetString(reader.GetOrdinal("pabaigos_data")));
 
-                    kelione.Add(val);
+                    keliones.Add(val);
                 }
 
                 connection.Close();
 
-                return kelione;
+                return keliones;
             }
         }
 
